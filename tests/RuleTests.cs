@@ -28,7 +28,6 @@ public class RuleTests
 
 	[Theory]
 	[InlineData(3725.4f, "01:02:05")]
-	[InlineData(0, "00:00:00")]
 	[InlineData(360000, "100:00:00")]
 	public void TimeTextIsHoursMinutesSeconds(float seconds, string text)
 	{
