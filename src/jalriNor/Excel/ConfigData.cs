@@ -10,6 +10,7 @@ namespace jalriNor.Excel
 	public class ConfigData
 	{
 		List<StageInfo> stageList;
+		List<string[]> offers;
 
 		public List<StageInfo> GetStageList()
 		{
@@ -53,7 +54,10 @@ namespace jalriNor.Excel
 				PlayerPrefs.SetString("special_offer_start", start);
 			}
 			left = -(DateTime.UtcNow - new DateTime(long.Parse(start))).TotalSeconds;
-			List<string[]> offers = Load("SpecialOffer");
+			if (offers == null)
+			{
+				offers = Load("SpecialOffer");
+			}
 			for (int i = 0; i < offers.Count; i ++)
 			{
 				left += double.Parse(offers[i][1]) * 3600;
