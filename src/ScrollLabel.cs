@@ -41,10 +41,10 @@ public class ScrollLabel : MonoBehaviour
 		// Stops a running slide first so two coroutines never move the same anchors at once.
 		if (!stop)
 		{
-			StopCoroutine("DongQiLai");
+			StopCoroutine("Slide");
 		}
 
-		StartCoroutine("DongQiLai");
+		StartCoroutine("Slide");
 		// Incremented after starting the coroutine, which reads index in its first step, so the
 		// slide uses the label just written.
 		index ++;
@@ -53,26 +53,26 @@ public class ScrollLabel : MonoBehaviour
 	public float Speed = 3f;
 	bool stop = true;
 
-	IEnumerator DongQiLai()
+	IEnumerator Slide()
 	{
 		stop = false;
 
-		UIAnchor fuck1 = pool[index % 2].GetComponent<UIAnchor>();
-		UIAnchor fuck2 = pool[(index + 1) % 2].GetComponent<UIAnchor>();
+		UIAnchor incoming = pool[index % 2].GetComponent<UIAnchor>();
+		UIAnchor outgoing = pool[(index + 1) % 2].GetComponent<UIAnchor>();
 
-		fuck1.relativeOffset.y = 1.5f;
-		fuck2.relativeOffset.y = 0.5f;
+		incoming.relativeOffset.y = 1.5f;
+		outgoing.relativeOffset.y = 0.5f;
 		// Both start 1.0 apart and move at the same rate, so the loop ends once both are at or
 		// below 0.5; the snap below removes any overshoot.
-		while (fuck2.relativeOffset.y > 0.5f || fuck1.relativeOffset.y > 0.5f)
+		while (outgoing.relativeOffset.y > 0.5f || incoming.relativeOffset.y > 0.5f)
 		{
-			fuck1.relativeOffset.y -= Time.deltaTime * Speed;
-			fuck2.relativeOffset.y -= Time.deltaTime * Speed;
+			incoming.relativeOffset.y -= Time.deltaTime * Speed;
+			outgoing.relativeOffset.y -= Time.deltaTime * Speed;
 			yield return 1;
 		}
 
-		fuck2.relativeOffset.y = 1.5f;
-		fuck1.relativeOffset.y = 0.5f;
+		outgoing.relativeOffset.y = 1.5f;
+		incoming.relativeOffset.y = 0.5f;
 		stop = true;
 	}
 	
