@@ -17,8 +17,8 @@ public class StageChooseUIManager : AbsUI
 	public Color specilColor;
 	public GameObject kuangPrefab;
 
-	GameObject kuang;
-	UIAnchor kuangAnchor;
+	GameObject frame;
+	UIAnchor frameAnchor;
 	List<UISprite> btnList = new List<UISprite>();
 	List<UILabel> numList = new List<UILabel>();
 	List<UISprite> passList = new List<UISprite>();
@@ -32,23 +32,23 @@ public class StageChooseUIManager : AbsUI
 		// there are 34 rows and the last one is empty.
 		for (int i = 0; i < MAX_STAGE / 3 + 1; i ++)
 		{
-			GameObject bb = (GameObject)Instantiate(stageCell);
-			bb.transform.parent = stageCell.transform.parent;
+			GameObject row = (GameObject)Instantiate(stageCell);
+			row.transform.parent = stageCell.transform.parent;
 			for (int j = 1; j < 4; j ++)
 			{
 				int num = i * 3 + j;
 				if (num > MAX_STAGE)
 				{
-					GameObject t = bb.transform.FindChild("StageCell_" + j).gameObject;
+					GameObject t = row.transform.FindChild("StageCell_" + j).gameObject;
 					Destroy(t);
-					t = bb.transform.FindChild("StageNum_" + j).gameObject;
+					t = row.transform.FindChild("StageNum_" + j).gameObject;
 					Destroy(t);
-					t = bb.transform.FindChild("StagePass_" + j).gameObject;
+					t = row.transform.FindChild("StagePass_" + j).gameObject;
 					Destroy(t);
 				}
 				else
 				{
-					GameObject t = bb.transform.FindChild("StageCell_" + j).gameObject;
+					GameObject t = row.transform.FindChild("StageCell_" + j).gameObject;
 					// Renamed to StageCell_<num> with num counted from 1; OnHandleAction parses
 					// this number back out.
 					t.name = "StageCell_" + num;
@@ -58,7 +58,7 @@ public class StageChooseUIManager : AbsUI
 					}
 					btnList.Add(t.GetComponent<UISprite>());
 
-					t = bb.transform.FindChild("StageNum_" + j).gameObject;
+					t = row.transform.FindChild("StageNum_" + j).gameObject;
 					t.GetComponent<UILabel>().text = "" + num;
 					if (num % 5 == 0)
 					{
@@ -66,7 +66,7 @@ public class StageChooseUIManager : AbsUI
 					}
 					numList.Add(t.GetComponent<UILabel>());
 
-					t = bb.transform.FindChild("StagePass_" + j).gameObject;
+					t = row.transform.FindChild("StagePass_" + j).gameObject;
 					passList.Add(t.GetComponent<UISprite>());
 				}
 			}
@@ -74,10 +74,10 @@ public class StageChooseUIManager : AbsUI
 
 		Destroy(stageCell);
 
-		kuang = Instantiate(kuangPrefab) as GameObject;
-		kuangAnchor = kuang.GetComponent<UIAnchor>();
-		kuang.GetComponent<UIStretch>().container = btnList[0].gameObject;
-		kuang.active = false;
+		frame = Instantiate(kuangPrefab) as GameObject;
+		frameAnchor = frame.GetComponent<UIAnchor>();
+		frame.GetComponent<UIStretch>().container = btnList[0].gameObject;
+		frame.active = false;
 	}
 
 	void Refresh()
@@ -97,8 +97,8 @@ public class StageChooseUIManager : AbsUI
 		// cell, and the frame is not moved.
 		if (stage_pass < btnList.Count)
         {
-            kuangAnchor.container = btnList[stage_pass].gameObject;
-            kuang.transform.parent = btnList[stage_pass].transform;
+            frameAnchor.container = btnList[stage_pass].gameObject;
+            frame.transform.parent = btnList[stage_pass].transform;
         }
 	}
 
@@ -118,13 +118,13 @@ public class StageChooseUIManager : AbsUI
 		if (uiEvent.name.StartsWith("StageCell"))
 		{
 			// Skips "StageCell_", which is 10 characters, and converts to a zero-based index.
-			int ii = int.Parse(uiEvent.name.Substring(10, uiEvent.name.Length - 10)) - 1;
-			if (ii > Singleton<GameContext>.Instance.stage_pass)
+			int index = int.Parse(uiEvent.name.Substring(10, uiEvent.name.Length - 10)) - 1;
+			if (index > Singleton<GameContext>.Instance.stage_pass)
 			{
 				return false;
 			}
 
-			StageGame.LevelIndex = ii;
+			StageGame.LevelIndex = index;
 			if (StageGame.LevelIndex % 5 == 4)
 			{
 				StageInfo info = Singleton<ConfigData>.Instance.GetStageList()[StageGame.LevelIndex];
@@ -179,17 +179,17 @@ public class StageChooseUIManager : AbsUI
 	
 	public override void Show()
 	{
-		kuang.active = true;
+		frame.active = true;
 		gameObject.SetActiveRecursively(true);
 		Refresh();
 		Vector3 pos = scrollView.transform.localPosition;
-		int ii = Singleton<GameContext>.Instance.stage_pass / 3;
+		int row = Singleton<GameContext>.Instance.stage_pass / 3;
 		// Caps the starting row so the grid does not scroll past its last rows; each row is 107
 		// units tall.
-		if (ii > MAX_STAGE / 3 - 5)
+		if (row > MAX_STAGE / 3 - 5)
 		{
-			ii = MAX_STAGE / 3 - 5;
+			row = MAX_STAGE / 3 - 5;
 		}
-		scrollView.MoveRelative(new Vector3(0, 360 - pos.y + 107 * ii - 35, 0));
+		scrollView.MoveRelative(new Vector3(0, 360 - pos.y + 107 * row - 35, 0));
 	}
 }
