@@ -54,7 +54,7 @@ public class ShopUIManager : AbsUI
 					dartScroll.SetActiveRecursively(true);
 					// Scrolls by the difference to local y 105, which returns the list to its top
 					// whatever its current offset.
-					dartScroll.GetComponent<UIScrollView>().MoveRelative(new Vector3(0, 105 - dartScroll.gameObject.transform.localPosition.y, 0));
+					dartScroll.GetComponent<UIScrollView>().MoveRelative(new Vector3(0, 105 - dartScroll.transform.localPosition.y, 0));
 					boardScroll.SetActiveRecursively(false);
 					pattern.SetActiveRecursively(false);
 					initDarts = true;
@@ -66,7 +66,7 @@ public class ShopUIManager : AbsUI
 					dartScroll.SetActiveRecursively(false);
                     boardScroll.SetActiveRecursively(true);
 					pattern.SetActiveRecursively(false);
-                    boardScroll.GetComponent<UIScrollView>().MoveRelative(new Vector3(0, 98 - boardScroll.gameObject.transform.localPosition.y, 0));
+                    boardScroll.GetComponent<UIScrollView>().MoveRelative(new Vector3(0, 98 - boardScroll.transform.localPosition.y, 0));
 					// Reset before RefreshAllItem so the board list is refreshed in its default
 					// state.
 					MainUi.boardMode = -1;
@@ -150,7 +150,7 @@ public class ShopUIManager : AbsUI
 		boardScroll.SetActiveRecursively(false);
 		pattern.SetActiveRecursively(false);
 		MainUi.Instance.RefreshAllItem(true, false, false);
-		dartScroll.GetComponent<UIScrollView>().MoveRelative(new Vector3(0, 105 - dartScroll.gameObject.transform.localPosition.y, 0));
+		dartScroll.GetComponent<UIScrollView>().MoveRelative(new Vector3(0, 105 - dartScroll.transform.localPosition.y, 0));
 
         inited = true;
 		UpdateBtn();
