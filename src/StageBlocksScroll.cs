@@ -114,11 +114,11 @@ public class StageBlocksScroll : MonoBehaviour
 
 		if (gesture.Direction == FingerGestures.SwipeDirection.Up)
 		{
-			lastSwipeVel = 1 * gesture.Velocity / 50000;
+			lastSwipeVel = gesture.Velocity / 50000;
 		}
 		else if (gesture.Direction == FingerGestures.SwipeDirection.Down)
 		{
-			lastSwipeVel = -1 * gesture.Velocity / 50000;
+			lastSwipeVel = -gesture.Velocity / 50000;
 		}
 	}
 }
